@@ -1,0 +1,154 @@
+using UnityEngine;
+
+namespace myGame {
+	internal class TitleDirector : StateBase {
+		public const int StateIdle = 0;
+		public const int StateFadeIn = 1;
+		public const int StateMenu = 2;
+		public const int StateConfirm = 3;
+		public const int StateStartGame = 4;		// ゲーム開始！
+		public const int StateQuit = 5;			// ゲーム終了！
+		
+		GameObject titleObj;
+		GameObject axisObj;
+		GameObject fadeObj;
+
+		public AudioSource cursorOnSound;
+		public AudioSource cursorMoveSound;
+		
+		ObjectMover title = new ObjectMover ();
+		PanelMover axis = new PanelMover ();
+		FadeScreen fade = new FadeScreen ();
+
+		public void Initialize () {
+			// オブジェを引っ張ってくる
+			titleObj = GameObject.Find ("TitleObj");
+			title.Initialize (titleObj);
+			
+			axisObj = GameObject.Find ("AxisObj");
+			axis.Initialize (axisObj);
+			
+			fadeObj = GameObject.Find ("FadeObj");
+			fade.Setup (fadeObj);
+			fade.BeginFade (1, 30);
+			
+			cursorOnSound = GameObject.Find ("Se_curon").GetComponent<AudioSource> ();
+			cursorMoveSound = GameObject.Find ("Se_cursel").GetComponent<AudioSource> ();
+			
+			setSt(StateFadeIn);
+		}
+
+		public void Tick (KeyInput ms) {
+			title.UpdateState ();
+			axis.UpdateState ();
+			fade.UpdateFade ();
+			
+			switch (getSt ()) {
+			case StateIdle:
+				stTitleCgWait ();
+				break;
+			
+			case StateFadeIn:
+				stFadeIn (ms);
+				break;
+				
+			case StateMenu:
+				stMenuWait (ms);
+				break;
+				
+			case StateConfirm:
+				stGameStart ();
+				break;
+				
+			case StateStartGame:
+				stTitleCgWait ();
+				break;
+				
+			case StateQuit:
+				stTitleCgWait ();
+				break;
+			}
+		}
+
+		public void LateTick () {
+			fade.ApplyFade();
+			title.ApplyTransform ();
+			axis.ApplyTransform ();
+		}
+
+		/// <summary>
+		/// 待機中
+		/// </summary>
+		void stTitleCgWait () {
+			if (mStSub == 0) {
+				nextStSub ();
+			} else if (mStSub == 1) {
+			}
+		}
+
+		/// <summary>
+		/// フェードイン処理
+		/// </summary>
+		void stFadeIn (KeyInput mi) {
+			if (mStSub == 0) {
+				fade.BeginFade (2, 30);
+				nextStSub ();
+			} else if (mStSub == 1) {
+				if (fade.getSt () == 0) {
+					setSt (StateMenu);
+					stMenuWait (mi);
+				}
+			}
+		}
+
+		/// <summary>
+		/// メニュー選択中
+		/// </summary>
+		/// <param name="mi">Input.</param>
+		void stMenuWait (KeyInput mi) {
+			if (mStSub == 0) {
+				axis.setSt (1);
+				nextStSub ();
+			} else if (mStSub == 1) {
+				// カーソル移動処理
+				if ((mi.IsPressed (mi.KeyUp)) || (mi.IsPressed (mi.KeyDown))) {
+					if (axis.getSt () == 1) {
+						axis.setSt (2);
+					} else {
+						axis.setSt (1);
+					}
+
+					// カーソル移動音SE
+					cursorMoveSound.Play ();
+				}
+				
+				// 決定
+				if (mi.IsPressed (mi.KeyC)) {
+					setSt (StateConfirm);
+					stGameStart ();
+					cursorOnSound.Play ();
+				}
+			}
+		}
+
+		/// <summary>
+		/// ゲーム開始
+		/// </summary>
+		void stGameStart () {
+			if (mStSub == 0) {
+				fade.BeginFade (3, 30);
+				nextStSub ();
+			} else if (mStSub == 1) {
+				if (fade.getSt () == 1) {
+					if (axis.getSt () == 1) {
+						setSt (StateStartGame);
+						stTitleCgWait ();
+					} else {
+						setSt (StateQuit);
+						stTitleCgWait ();
+					}
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Runtime.InteropServices;
+
+using myGame;
+
+public class ScnTitle : MonoBehaviour {
+	TitleDirector mySub = new TitleDirector ();
+	KeyInput input = new KeyInput();
+	
+	[DllImport("winmm.dll", EntryPoint = "timeGetTime")]
+	public static extern uint GetTime();
+	[DllImport("winmm.dll", EntryPoint = "timeBeginPeriod")]
+	public static extern uint BeginPeriod(uint uMilliseconds);
+
+	uint oldTime;
+	uint nowTime;
+
+	/// <summary>
+	/// Initializeの変わりにAwakeを動かす.
+	/// </summary>
+	void Awake() {
+		mySub.Initialize ();
+		input.ClearKeys ();
+		BeginPeriod (1);
+		oldTime = 0;
+	}
+
+	/// <summary>
+	/// メイン処理
+	/// </summary>
+	void Update() {
+		nowTime = GetTime ();
+		
+		if (nowTime - oldTime > 1000.0f / 60.0f) {
+			input.ReadKeys ();
+
+			mySub.Tick(input);
+			if (mySub.getSt() == 4) {
+				Application.LoadLevel("Stage1");
+			}
+			else if(mySub.getSt() == 5) {
+				Application.Quit();
+			}
+			mySub.LateTick ();
+			oldTime = GetTime ();
+		}
+	}
+}

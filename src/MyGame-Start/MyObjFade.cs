@@ -1,0 +1,102 @@
+using UnityEngine;
+
+namespace myGame
+{
+	class FadeScreen : StateBase
+	{
+		public const int StateHidden    = 0;
+		public const int StateShown     = 1;
+		public const int StateFadingOut = 2;
+		public const int StateFadingIn  = 3;
+
+		private UnityEngine.Vector3 aPos;
+		private float aPow;
+		private int mCountMax;
+		private int mCount;
+		
+		private GameObject mDwOri;
+		private GameObject mDwSub;
+		
+		public FadeScreen() {
+		}
+		public float GetAlpha() {
+			return aPow;
+		}
+		public Vector3 GetOffset() {
+			return aPos;
+		}
+		public void Setup(GameObject x) {
+			mDwOri = x;
+			mDwSub = x.transform.FindChild("fadepos/fade").gameObject;
+			
+			aPos = new Vector3(0,0,0.4f);
+			
+			aPow = 1;
+		}
+		public void BeginFade(int aSt,int aCountMax) {
+			setSt(aSt);
+			mCountMax = aCountMax;
+		}
+		public void ApplyFade() {
+			mDwOri.transform.localPosition = GetOffset();
+			mDwSub.renderer.material.color = new Color(0,0,0,GetAlpha());
+		}
+		public void UpdateFade() {
+			switch(getSt()){
+			case StateHidden:		stepStNot();		break;
+			case StateShown:		stepStFadeIn();	break;
+			case StateFadingOut:	stepStFadeOut();	break;
+			case StateFadingIn:		stepStFWait();		break;
+			}
+		}
+		private void stepStNot() {
+			if(mStSub == 0){
+				aPow = 0;
+				nextStSub();
+			}
+			else if(mStSub == 1){
+			}
+		}
+		private void stepStFadeIn() {
+			if(mStSub == 0){
+				aPow = 1;
+				nextStSub();
+			}
+			else if(mStSub == 1){
+			}
+		}
+		private void stepStFadeOut() {
+			if(mStSub == 0){
+				aPow = 1;
+				mCount = 0;
+				
+				nextStSub();
+			}
+			else if(mStSub == 1){
+				aPow = MyMath.MapLinear(0,mCountMax,1,0,mCount);
+		
+				mCount ++;
+				if(mCount > mCountMax) {
+					setSt(StateHidden);
+					stepStNot();
+				}
+			}
+		}
+		private void stepStFWait() {
+			if(mStSub == 0){
+				aPow = 0;
+				mCount = 0;
+				nextStSub();
+			}
+			else if(mStSub == 1){
+				aPow = MyMath.MapLinear(0,mCountMax,0,1,mCount);
+				
+				mCount ++;
+				if(mCount > mCountMax) {
+					setSt(StateShown);
+					stepStFadeIn();
+				}
+			}
+		}
+	}
+}

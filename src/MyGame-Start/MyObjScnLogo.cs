@@ -1,0 +1,83 @@
+using UnityEngine;
+
+namespace myGame
+{
+	class FadeSequence : StateBase
+	{
+		public const int StateIdle = 0;
+		public const int StateFadingOut = 1;
+		public const int StateWaitInput = 2;
+		public const int StateFadingIn = 3;
+		private GameObject mFdOri;
+		
+		FadeScreen mFade = new FadeScreen();
+		
+		public FadeSequence() {
+		}
+		
+		public void Initialize(){
+			mFdOri = GameObject.Find("FadeObj");
+			mFade.Setup(mFdOri);
+			
+			mFade.BeginFade(FadeScreen.StateShown, 30);
+			setSt(1);
+		}
+		public void UpdateState(){
+			mFade.UpdateFade();
+			
+			switch(getSt()){
+			case StateIdle:		stepStNot(); break;
+			case StateFadingOut:	stepStWait(); break;
+			case StateWaitInput:	stepStFadeout(); break;
+			case StateFadingIn:	stepStFadeoutExit(); break;
+			}
+		}
+		public void ApplyFade(){
+			mFade.ApplyFade();
+		}
+		private void stepStNot() {
+			if(mStSub == 0){
+				nextStSub();
+			}
+			else if(mStSub == 1){
+			}
+		}
+		
+		private void stepStWait() {
+			if(mStSub == 0){
+				mFade.BeginFade(FadeScreen.StateFadingOut, 30);
+				nextStSub();
+			}
+			else if(mStSub == 1){
+				if(mFade.getSt() == FadeScreen.StateHidden){
+					setSt(StateWaitInput);
+					stepStFadeout();
+				}
+			}
+		}
+		
+		private void stepStFadeout() {
+			if(mStSub == 0){
+				nextStSub();
+			}
+			else if(mStSub == 1){
+				if(Input.GetKey("c")) {
+					setSt(StateFadingIn);
+					stepStFadeoutExit();
+				}
+			}
+		}
+		private void stepStFadeoutExit() {
+			if(mStSub == 0){
+				mFade.BeginFade(FadeScreen.StateFadingIn, 30);
+				nextStSub();
+			}
+			else if(mStSub == 1){
+				if(mFade.getSt() == FadeScreen.StateShown){
+					setSt(StateIdle);
+					stepStNot();
+				}
+			}
+		}
+	}
+}

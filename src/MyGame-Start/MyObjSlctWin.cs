@@ -1,0 +1,231 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+namespace myGame
+{
+	class EventBase {
+		public const int CategoryEvent = 1;
+		public const int CategoryCommand = 2;
+
+		public const int CodeText = 1;
+		public const int CodeChoice = 2;
+		public const int CodeJump = 3;
+		public const int CodeWait = 4;
+		public const int CodeBranch = 5;
+		public const int CodeCall = 6;
+		public const int CodeLabel = 7;
+		public const int CodeGoto = 8;
+		public const int CodeAssign = 9;
+		public const int CodeSwitch = 10;
+		public const int CodeEnd = 11;
+		public const int CodeMove = 12;
+		public const int CodePlaySound = 13;
+		
+		public EventStateBase Owner;
+		public int Category;
+		public int Code;
+
+		public EventBase() {
+		}
+	}
+	
+	class TextEvent : EventBase{
+		public string Speaker;
+		public string Text;
+		
+		public TextEvent(EventStateBase aEvent, string aMesA, string aMesB) {
+			Owner = aEvent;
+			Category = CategoryEvent;
+			Code = CodeText;
+			Speaker = aMesA;
+			Text = aMesB;
+		}
+	}
+	
+	class ChoiceEvent : EventBase{
+		public string Message;
+		public int OptionCount;
+		
+		public ChoiceEvent(EventStateBase aEvent
+			,int aMode, string aMes) {
+				
+			Owner = aEvent;
+			Category = CategoryEvent;
+			Code = CodeChoice;
+			Message = aMes;
+			OptionCount = aMode;
+		}
+	}
+
+	class JumpEvent : EventBase{
+		public const int JumpKindFixed = 1;
+		public const int JumpKindVariable = 2;
+
+		public int Destination;
+		public int Steps;
+
+		public JumpEvent(int aRan, int aType) {
+				
+			Category = CategoryCommand;
+			Code = CodeJump;
+			Destination = aRan;
+			Steps = aType;
+		}
+	}
+
+	class WaitEvent : EventBase{
+		public int Frames;
+		public WaitEvent(EventStateBase aEvent,
+			int aKind) {
+				
+			Owner = aEvent;
+			Category = CategoryEvent;
+			Code = CodeWait;
+			Frames = aKind;
+		}
+	}
+
+	class BranchEvent : EventBase{
+		public List<EventBase> ThenCommands;
+		public List<EventBase> ElseCommands;
+		public List<EventBase> DefaultCommands;
+		public BranchEvent(List<EventBase> aLEv,
+			List<EventBase> aDEv,
+			List<EventBase> aREv) {
+			Category = CategoryCommand;
+			Code = CodeBranch;
+			ThenCommands = aLEv;
+			ElseCommands = aDEv;
+			DefaultCommands = aREv;
+		}
+	}
+	
+	class CallEvent : EventBase{
+		public List<EventBase> Commands;
+		public CallEvent(List<EventBase> aEv) {
+			Category = CategoryCommand;
+			Code = CodeCall;
+			Commands = aEv;
+		}
+	}
+
+	class LabelEvent : EventBase{
+		public string LabelName;
+		public LabelEvent(string aMapName) {
+			Category = CategoryCommand;
+			Code = CodeLabel;
+			LabelName = aMapName;
+		}
+	}
+
+	class GotoEvent : EventBase{
+		public string TargetLabel;
+		public GotoEvent(string aLoggerBuf) {
+			Category = CategoryCommand;
+			Code = CodeGoto;
+			TargetLabel = aLoggerBuf;
+		}
+	}
+
+	class AssignEvent : EventBase{
+		public string VariableName;
+		public string Value;
+		public AssignEvent(string aSaveEventStr, string aSaveNumStr) {
+			Category = CategoryCommand;
+			Code = CodeAssign;
+			VariableName = aSaveEventStr;
+			Value = aSaveNumStr;
+		}
+	}
+	
+	class SwitchEvent : EventBase{
+		public bool Enabled;
+		public SwitchEvent(bool aWin) {
+			Category = CategoryCommand;
+			Code = CodeSwitch;
+			Enabled = aWin;
+		}
+	}
+
+	class EndEvent : EventBase{
+		public EndEvent() {
+			Category = CategoryCommand;
+			Code = CodeEnd;
+		}
+	}
+
+	class MoveEvent : EventBase{
+		public Vector3 FromPosition;
+		public Vector3 ToPosition;
+		public MoveEvent(Vector3 aArG, Vector3 aArP) {
+			Category = CategoryCommand;
+			Code = CodeMove;
+			FromPosition = aArG;
+			ToPosition = aArP;
+		}
+	}
+
+	class PlaySoundEvent : EventBase{
+		public AudioSource Sound;
+		public PlaySoundEvent(AudioSource aSeWhistle) {
+			Category = CategoryCommand;
+			Code = CodePlaySound;
+			Sound = aSeWhistle;
+		}
+	}
+
+	class TextWindowController : EventStateBase {
+		private MessageWindow mBMes = new MessageWindow();
+		public TextWindowController() {
+		}
+		
+		public void Initialize() {
+			mBMes.Initialize(GameObject.Find("MadoObj"));
+
+			setSt(stNot);
+		}
+		
+		public void SetVisible(bool x){
+			mBMes.SetVisible(x);
+		}
+		public void SetState(int x){
+			setSt(x);
+		}
+		public void ShowMessage(string msg_0, string msg_1){
+			mBMes.ShowMessage(msg_0, msg_1);
+			setSt(stMove);
+		}
+		public void ShowNewMessage(int aMode, string msg){
+			mBMes.StartMessage(msg);
+			setSt(stMove);
+		}
+		public void Reset() {
+		}
+		public void UpdateWithInput(KeyInput mPts){
+			mBMes.UpdateMessage(mPts);
+			
+			switch(getSt()){
+			case stNot:		stepStNot(); break;
+			case stMove:	stepStMove(); break;
+			}
+		}
+		private void stepStNot() {
+			if(mStSub == 0){
+				nextStSub();
+			}
+			else if(mStSub == 1){
+			}
+		}
+		private void stepStMove() {
+			if(mStSub == 0){
+				nextStSub();
+			}
+			else if(mStSub == 1){
+				if(mBMes.getSt() == MessageWindow.StateClosed){
+					SetState(stNot);
+					stepStNot();
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+namespace myGame
+{
+	class SelectController : EventStateBase{
+		private ChoiceWindow mMt = new ChoiceWindow();
+		
+		public SelectController() {
+		}
+
+		public void Initialize() {
+			mMt.Initialize(GameObject.Find("MadoSlObj"));
+			
+			setSt(stNot);
+		}
+
+		public void SetState(int x){
+			setSt(x);
+		}
+		public void ShowOptions(int aSelNum, string msg){
+			mMt.ShowOptions(aSelNum, msg);
+			setSt(stMove);
+		}
+		public void ApplyCursorPosition(){
+			mMt.ApplyCursorPosition();
+		}
+		public void UpdateWithInput(KeyInput mPts){
+			mMt.UpdateWithInput(mPts);
+			
+			switch(getSt()){
+			case stNot:		stepStNot(); break;
+			case stMove:	stepStMove(); break;
+			}
+		}
+		private void stepStNot() {
+			if(mStSub == 0){
+				nextStSub();
+			}
+			else if(mStSub == 1){
+			}
+		}
+		private void stepStMove() {
+			if(mStSub == 0){
+				nextStSub();
+			}
+			else if(mStSub == 1){
+				if(mMt.getSt() == ChoiceWindow.StateClosed){
+					Result = mMt.GetSelectedIndex();
+					SetState(stNot);
+					stepStNot();
+				}
+			}
+		}
+	}
+}
