@@ -37,12 +37,10 @@ public static class Program
 	/// <summary>Clears the scene's objects, creates the scene's script Scn&lt;scene&gt; and calls its Awake.</summary>
 	public static void Load(string scene) {
 		GameObject.ClearScene();
-		Application.requestedLevel = null;
-		Application.quitRequested = false;
 		shownTexts.Clear();
 		heardPlays.Clear();
-		Console.WriteLine("[scene] " + scene);
 		script = (MonoBehaviour)Activator.CreateInstance(typeof(ScnMaker).Assembly.GetType("Scn" + scene, true));
+		Console.WriteLine("[scene] " + scene);
 		Call("Awake");
 	}
 
@@ -51,6 +49,8 @@ public static class Program
 		while (sinceFrame.IsRunning && sinceFrame.ElapsedMilliseconds < 17) Thread.Sleep(1);
 		Input.heldKeys.Clear();
 		Input.heldKeys.UnionWith(keys);
+		Application.requestedLevel = null;
+		Application.quitRequested = false;
 		Call("Update");
 		sinceFrame.Restart();
 		Show();
@@ -65,7 +65,7 @@ public static class Program
 
 	/// <summary>Prints each text that has changed and each sound that has played since the last frame.</summary>
 	static void Show() {
-		foreach (Component c in GameObject.sceneObjects.SelectMany(o => o.components).ToList()) {
+		foreach (Component c in GameObject.sceneObjects.SelectMany(o => o.components)) {
 			if (c is TextMesh mesh) {
 				shownTexts.TryGetValue(c, out string shown);
 				if (mesh.text != shown && !string.IsNullOrEmpty(mesh.text)) {
