@@ -39,7 +39,7 @@ public class PartTests
 	public void MessageWindowTypesCompletesAndCloses() {
 		TextWindowController window = new TextWindowController();
 		window.Initialize();
-		TextMesh text = (TextMesh)GameObject.Find("MadoObj").transform.FindChild("MadoText").GetComponent("TextMesh");
+		TextMesh text = (TextMesh)Play.Find("MadoObj", "MadoText").GetComponent("TextMesh");
 		AudioSource closeSound = GameObject.Find("Se_cursel").GetComponent<AudioSource>();
 		void Step(params KeyCode[] keys) {
 			Hold(keys);
@@ -65,7 +65,7 @@ public class PartTests
 	public void ChoiceWindowWrapsTheCursorAndGivesTheChoice() {
 		SelectController select = new SelectController();
 		select.Initialize();
-		GameObject cursor = GameObject.Find("MadoSlObj").transform.FindChild("MadoCrslObj").gameObject;
+		GameObject cursor = Play.Find("MadoSlObj", "MadoCrslObj");
 		float CursorAfter(KeyCode key) {
 			Hold();
 			select.UpdateWithInput(input);
