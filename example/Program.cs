@@ -29,6 +29,7 @@ public static class Program
 		while (!lines.IsCompleted) {
 			lines.TryTake(out string line);
 			KeyCode[] keys = (line ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries)
+				.Where(name => Enum.TryParse<KeyCode>(name, true, out _))
 				.Select(name => Enum.Parse<KeyCode>(name, true)).ToArray();
 			if (!Frame(keys)) break;
 		}

@@ -33,6 +33,9 @@ public class PartTests
 		Assert.False(input.IsHeld(input.KeyC));
 		Hold();
 		Assert.False(input.IsReleased(input.KeyC));
+		Hold(KeyCode.LeftArrow);
+		Assert.True(input.IsHeld(input.KeyLeft));
+		Assert.False(input.IsHeld(input.KeyRight));
 	}
 
 	[Fact]

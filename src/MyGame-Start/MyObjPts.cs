@@ -58,8 +58,8 @@ namespace myGame
 			
 			if(Input.GetKey(KeyCode.UpArrow))k[KeyUp] = 1;
 			if(Input.GetKey(KeyCode.DownArrow))k[KeyDown] = 1;
-			if(Input.GetKey(KeyCode.LeftArrow))k[KeyRight] = 1;
-			if(Input.GetKey(KeyCode.RightArrow))k[KeyLeft] = 1;
+			if(Input.GetKey(KeyCode.LeftArrow))k[KeyLeft] = 1;
+			if(Input.GetKey(KeyCode.RightArrow))k[KeyRight] = 1;
 			
 			if(Input.GetKey(KeyCode.C))k[KeyC] = 1;
 			if(Input.GetKey(KeyCode.X))k[KeyX] = 1;
