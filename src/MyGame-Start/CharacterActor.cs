@@ -38,7 +38,7 @@ namespace myGame
 			mDwOri = aDwOri;
 			mDwSub = mDwOri.transform.FindChild("humanpos/human").gameObject;
 			
-			setSt(2);
+			setSt(stSuwaru);
 			
 			mPos.x = pos.x;
 			mPos.y = pos.y;

@@ -20,7 +20,7 @@ namespace myGame
 			mFade.Setup(mFdOri);
 			
 			mFade.BeginFade(FadeScreen.StateShown, 30);
-			setSt(1);
+			setSt(StateFadingOut);
 		}
 		public void UpdateState(){
 			mFade.UpdateFade();

@@ -30,7 +30,7 @@ namespace myGame
 		}
 		public void Initialize(GameObject aDwOri){
 			mDwOri = aDwOri;
-			setSt(0);
+			setSt(stNot);
 		}
 		public void ApplyTransform(){
 			mDwOri.transform.position = getPos();

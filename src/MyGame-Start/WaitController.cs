@@ -10,11 +10,11 @@ namespace myGame
 		}
 
 		public void Stop(){
-			setSt(0);
+			setSt(stNot);
 		}
 		public void StartWait(int aCountMax){
 			WaitFrames = aCountMax;
-			setSt(1);
+			setSt(stMove);
 		}
 		public void UpdateState(){
 			switch(getSt()){

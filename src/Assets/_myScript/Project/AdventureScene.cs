@@ -82,7 +82,7 @@ namespace myGame
 			events.Add(new TextEvent(this.textWindow, "【あお】", "なんてこというんですか！絶対大丈夫！なんとかしてみせます！\nっていうんですよこういうときは！"));
 			events.Add(new TextEvent(this.textWindow, "【あか】", "えー・・・"));
 			
-			events.Add(new JumpEvent(2,3));
+			events.Add(new JumpEvent(2,CharacterActor.stKatu));
 			events.Add(new TextEvent(this.textWindow, "【あお】", "なんだ！貴様！文句あるのか！"));
 			events.Add(new TextEvent(this.textWindow, "【あか】", "・・・いえ"));
 			
@@ -208,7 +208,7 @@ namespace myGame
 			events.Add(new TextEvent(this.textWindow, "【あか】", "できるだけしないほうがいいと思う！"));
 			events.Add(new TextEvent(this.textWindow, "【あか】", "そして作り上げてほしい！"));
 			
-			events.Add(new JumpEvent(1, 3));
+			events.Add(new JumpEvent(1, CharacterActor.stKatu));
 			events.Add(new TextEvent(this.textWindow, "【あか】", "最高の３Dエロゲを"));
 			events.Add(new TextEvent(this.textWindow, "【あお】", "エロゲかよ・・・"));
 			events.Add(new TextEvent(this.textWindow, "【あか】", "そうだ！作者はプログラムは書けるがまったく絵心がない"));
@@ -258,7 +258,7 @@ namespace myGame
 		public void Initialize()
 		{
 			fade.Setup(GameObject.Find("FadeObj"));
-			fade.BeginFade(1,30);
+			fade.BeginFade(FadeScreen.StateShown,30);
 			
 			mainCamera = GameObject.Find("Main Camera");
 			cameraTargets = GameObject.Find("TargetCamera");
@@ -292,7 +292,7 @@ namespace myGame
 			
 			if(eventIndex >= 0){
 				EventBase current = this.currentEvents[eventIndex];
-				if(current.Owner.getSt() == 1){
+				if(current.Owner.getSt() == EventStateBase.stMove){
 					return;
 				}
 				
@@ -309,17 +309,17 @@ namespace myGame
 				EventBase current = this.currentEvents[eventIndex];
 				switch(current.Code)
 				{
-				case 1:{
+				case EventBase.CodeText:{
 						TextEvent textEvent = (TextEvent)current;
 						TextWindowController window = (TextWindowController)current.Owner;
 						window.ShowMessage(textEvent.Speaker,textEvent.Text);
 					}break;
-				case 2:{
+				case EventBase.CodeChoice:{
 						ChoiceEvent choiceEvent = (ChoiceEvent)current;
 						SelectController selector = (SelectController)current.Owner;
 						selector.ShowOptions(choiceEvent.OptionCount,choiceEvent.Message);
 					}break;
-				case 3:{
+				case EventBase.CodeJump:{
 						JumpEvent jumpEvent = (JumpEvent)current;
 						switch(jumpEvent.Destination)
 						{
@@ -331,13 +331,13 @@ namespace myGame
 							}break;
 						}
 					}break;
-				case 4:
+				case EventBase.CodeWait:
 					{
 						WaitEvent waitEvent = (WaitEvent)current;
 						wait.StartWait(waitEvent.Frames);
 					}break;
 					
-				case 5:
+				case EventBase.CodeBranch:
 					{
 						BranchEvent branchEvent = (BranchEvent)current;
 						
@@ -357,27 +357,27 @@ namespace myGame
 						
 					}break;
 					
-				case 6:
+				case EventBase.CodeCall:
 					{
 						CallEvent callEvent = (CallEvent)current;
 						currentEvents = callEvent.Commands;
 						eventIndex =-1;
 						
 					}break;
-				case 7:{
+				case EventBase.CodeLabel:{
 						LabelEvent labelEvent = (LabelEvent)current;
 						GameObject target = cameraTargets.transform.FindChild(labelEvent.LabelName).gameObject;
 						
 						mainCamera.transform.LookAt(target.transform.position);
 						
 					}break;
-				case 8:{
+				case EventBase.CodeGoto:{
 						GotoEvent gotoEvent = (GotoEvent)current;
 						GameObject target = cameraTargets.transform.FindChild(gotoEvent.TargetLabel).gameObject;
 						
 						mainCamera.transform.position = target.transform.position;
 					}break;
-				case 9:
+				case EventBase.CodeAssign:
 					{
 						AssignEvent assignEvent = (AssignEvent)current;
 						GameObject target = cameraTargets.transform.FindChild(assignEvent.Value).gameObject;
@@ -386,14 +386,14 @@ namespace myGame
 						GameObject target2 = cameraTargets.transform.FindChild(assignEvent.VariableName).gameObject;
 						mainCamera.transform.LookAt(target2.transform.position);
 					}break;
-				case 10:
+				case EventBase.CodeSwitch:
 					{
 						SwitchEvent switchEvent = (SwitchEvent)current;
 						textWindow.SetVisible(switchEvent.Enabled);
 						
 					}break;
 					
-				case 11:
+				case EventBase.CodeEnd:
 					{
 						setSt(StateEnd);
 						//強制終了
@@ -408,7 +408,7 @@ namespace myGame
 				default:break;
 				}
 				
-				if(current.Category == 1){
+				if(current.Category == EventBase.CategoryEvent){
 					break;
 				}
 				eventIndex++;
@@ -468,10 +468,10 @@ namespace myGame
 		}
 		private void UpdateStart(){
 			if(mStSub == 0){
-				fade.BeginFade(2,30);
+				fade.BeginFade(FadeScreen.StateFadingOut,30);
 				this.nextStSub();
 			}else if(mStSub == 1){
-				if(fade.getSt() == 0){
+				if(fade.getSt() == FadeScreen.StateHidden){
 					this.setSt(AdventureScene.StateRunning);
 					this.UpdateRunning();
 				}
@@ -487,10 +487,10 @@ namespace myGame
 		}
 		private void UpdateEnd(){
 			if(mStSub == 0){
-				fade.BeginFade(3,30);
+				fade.BeginFade(FadeScreen.StateFadingIn,30);
 				this.nextStSub();
 			}else if(mStSub == 1){
-				if(fade.getSt() == 1){
+				if(fade.getSt() == FadeScreen.StateShown){
 					this.setSt(AdventureScene.StateIdle);
 					this.UpdateIdle();
 				}

@@ -23,7 +23,7 @@ public class ScnEnd : MonoBehaviour {
 		
 		if (nowTime - oldTime > 1000.0f / 60.0f) {
 			mySub.UpdateState ();
-			if (mySub.getSt() == 0) {
+			if (mySub.getSt() == FadeSequence.StateIdle) {
 				Application.LoadLevel("Title");
 			}
 			mySub.ApplyFade ();

@@ -25,7 +25,7 @@ public class ScnMaker : MonoBehaviour {
 		
 		if (nowTime - oldTime > 1000.0f / 60.0f) {
 			mySub.UpdateState();
-			if (mySub.getSt() == 0) {
+			if (mySub.getSt() == MyScnMaker.stNot) {
 				Application.LoadLevel("Title");
 			}
 			mySub.Render();

@@ -35,7 +35,7 @@ public class ScnStage1 : MonoBehaviour {
 			input.ReadKeys ();
 
 			mySub.Step (input);
-			if (mySub.getSt () == 0) {
+			if (mySub.getSt () == AdventureScene.StateIdle) {
 				Application.LoadLevel("Stage2");
 			}
 			mySub.Render ();

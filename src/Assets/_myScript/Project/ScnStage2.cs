@@ -35,7 +35,7 @@ public class ScnStage2 : MonoBehaviour {
 			input.ReadKeys ();
 			
 			mySub.Tick(input);
-			if (mySub.getSt() == 0) {
+			if (mySub.getSt() == Stage2Director.StateIdle) {
 				Application.LoadLevel("Stage3");
 			}
 			mySub.LateTick ();

@@ -38,7 +38,7 @@ public class ScnStage3 : MonoBehaviour {
 			input.ReadKeys ();
 			
 			mySub.Tick(input);
-			if (mySub.getSt() == 0) {
+			if (mySub.getSt() == Stage3Director.StateIdle) {
 				Application.LoadLevel("Title");
 			}
 			mySub.LateTick ();

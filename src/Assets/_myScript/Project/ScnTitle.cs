@@ -35,10 +35,10 @@ public class ScnTitle : MonoBehaviour {
 			input.ReadKeys ();
 
 			mySub.Tick(input);
-			if (mySub.getSt() == 4) {
+			if (mySub.getSt() == TitleDirector.StateStartGame) {
 				Application.LoadLevel("Stage1");
 			}
-			else if(mySub.getSt() == 5) {
+			else if(mySub.getSt() == TitleDirector.StateQuit) {
 				Application.Quit();
 			}
 			mySub.LateTick ();

@@ -162,7 +162,7 @@ namespace myGame {
 		/// </summary>
 		public void Initialize() {
 			fade.Setup(GameObject.Find("FadeObj"));
-			fade.BeginFade (1, 30);
+			fade.BeginFade (FadeScreen.StateShown, 30);
 			mainCamera = GameObject.Find ("Main Camera");
 			myCamera = GameObject.Find ("TargetCamera");
 			
@@ -194,7 +194,7 @@ namespace myGame {
 			
 			if (msgCase >= 0) {
 				EventBase nowObj = listSub [msgCase];
-				if (nowObj.Owner.getSt () == 1) {
+				if (nowObj.Owner.getSt () == EventStateBase.stMove) {
 					return;
 				}
 				
@@ -314,7 +314,7 @@ namespace myGame {
 				}
 					
 				}	// end switch
-				if (nowEve.Category == 1) {
+				if (nowEve.Category == EventBase.CategoryEvent) {
 					// イベントごとで命令を抜けるかどうか設定できる
 					break;
 				}
@@ -381,12 +381,12 @@ namespace myGame {
 		/// </summary>
 		void stFadeIn() {
 			if (mStSub == 0) {
-				fade.BeginFade(2, 30);
+				fade.BeginFade(FadeScreen.StateFadingOut, 30);
 				nextStSub();
 			}
 			else if(mStSub == 1) {
 				
-				if (fade.getSt () == 0) {
+				if (fade.getSt () == FadeScreen.StateHidden) {
 					setSt(StateWaiting);
 					stMessage();
 				}
@@ -410,12 +410,12 @@ namespace myGame {
 		/// </summary>
 		void stFadeOut() {
 			if (mStSub == 0) {
-				fade.BeginFade(3, 30);
+				fade.BeginFade(FadeScreen.StateFadingIn, 30);
 				nextStSub();
 			}
 			else if(mStSub == 1) {
 
-				if (fade.getSt () == 1) {
+				if (fade.getSt () == FadeScreen.StateShown) {
 					setSt(StateIdle);
 					stTitleWait();
 				}

@@ -30,7 +30,7 @@ namespace myGame {
 			
 			fadeObj = GameObject.Find ("FadeObj");
 			fade.Setup (fadeObj);
-			fade.BeginFade (1, 30);
+			fade.BeginFade (FadeScreen.StateShown, 30);
 			
 			cursorOnSound = GameObject.Find ("Se_curon").GetComponent<AudioSource> ();
 			cursorMoveSound = GameObject.Find ("Se_cursel").GetComponent<AudioSource> ();
@@ -91,10 +91,10 @@ namespace myGame {
 		/// </summary>
 		void stFadeIn (KeyInput mi) {
 			if (mStSub == 0) {
-				fade.BeginFade (2, 30);
+				fade.BeginFade (FadeScreen.StateFadingOut, 30);
 				nextStSub ();
 			} else if (mStSub == 1) {
-				if (fade.getSt () == 0) {
+				if (fade.getSt () == FadeScreen.StateHidden) {
 					setSt (StateMenu);
 					stMenuWait (mi);
 				}
@@ -107,15 +107,15 @@ namespace myGame {
 		/// <param name="mi">Input.</param>
 		void stMenuWait (KeyInput mi) {
 			if (mStSub == 0) {
-				axis.setSt (1);
+				axis.setSt (PanelMover.StateMiddle);
 				nextStSub ();
 			} else if (mStSub == 1) {
 				// カーソル移動処理
 				if ((mi.IsPressed (mi.KeyUp)) || (mi.IsPressed (mi.KeyDown))) {
-					if (axis.getSt () == 1) {
-						axis.setSt (2);
+					if (axis.getSt () == PanelMover.StateMiddle) {
+						axis.setSt (PanelMover.StateLow);
 					} else {
-						axis.setSt (1);
+						axis.setSt (PanelMover.StateMiddle);
 					}
 
 					// カーソル移動音SE
@@ -136,11 +136,11 @@ namespace myGame {
 		/// </summary>
 		void stGameStart () {
 			if (mStSub == 0) {
-				fade.BeginFade (3, 30);
+				fade.BeginFade (FadeScreen.StateFadingIn, 30);
 				nextStSub ();
 			} else if (mStSub == 1) {
-				if (fade.getSt () == 1) {
-					if (axis.getSt () == 1) {
+				if (fade.getSt () == FadeScreen.StateShown) {
+					if (axis.getSt () == PanelMover.StateMiddle) {
 						setSt (StateStartGame);
 						stTitleCgWait ();
 					} else {
