@@ -29,11 +29,11 @@ namespace myGame
 		public int GetSelectedIndex(){
 			return mSel;
 		}
-		public void Initialize(GameObject x){
-			mDwOri = x;
-			mDwCur = x.transform.FindChild("MadoCrslObj").gameObject;
+		public void Initialize(GameObject aDwOri){
+			mDwOri = aDwOri;
+			mDwCur = aDwOri.transform.FindChild("MadoCrslObj").gameObject;
 			mDwCurAnim = mDwCur.transform.FindChild("madocrslpos/wincrslyoko").gameObject;
-			objTM = (TextMesh)x.transform.FindChild("MadoText").GetComponent("TextMesh");
+			objTM = (TextMesh)aDwOri.transform.FindChild("MadoText").GetComponent("TextMesh");
 
 			CursorOnSound = GameObject.Find("Se_curon").GetComponent<AudioSource>();
 			CursorSelSound = GameObject.Find("Se_cursel").GetComponent<AudioSource>();
@@ -43,8 +43,8 @@ namespace myGame
 
 			SetState(StateClosed);
 		}
-		public void SetState(int x){
-			setSt(x);
+		public void SetState(int aSt){
+			setSt(aSt);
 		}
 		public void ShowOptions(int aSelNum, string aMsg){
 			mSelMax = aSelNum;

@@ -185,24 +185,24 @@ namespace myGame
 			setSt(stNot);
 		}
 		
-		public void SetVisible(bool x){
-			mBMes.SetVisible(x);
+		public void SetVisible(bool aShow){
+			mBMes.SetVisible(aShow);
 		}
-		public void SetState(int x){
-			setSt(x);
+		public void SetState(int aSt){
+			setSt(aSt);
 		}
-		public void ShowMessage(string msg_0, string msg_1){
-			mBMes.ShowMessage(msg_0, msg_1);
+		public void ShowMessage(string aName, string aMsg){
+			mBMes.ShowMessage(aName, aMsg);
 			setSt(stMove);
 		}
-		public void ShowNewMessage(int aMode, string msg){
-			mBMes.StartMessage(msg);
+		public void ShowNewMessage(int aMode, string aMsg){
+			mBMes.StartMessage(aMsg);
 			setSt(stMove);
 		}
 		public void Reset() {
 		}
-		public void UpdateWithInput(KeyInput mPts){
-			mBMes.UpdateMessage(mPts);
+		public void UpdateWithInput(KeyInput aPut){
+			mBMes.UpdateMessage(aPut);
 			
 			switch(getSt()){
 			case stNot:		stepStNot(); break;

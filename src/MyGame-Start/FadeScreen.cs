@@ -9,8 +9,8 @@ namespace myGame
 		public const int StateFadingOut = 2;
 		public const int StateFadingIn  = 3;
 
-		private UnityEngine.Vector3 aPos;
-		private float aPow;
+		private Vector3 mPos;
+		private float mPow;
 		private int mCountMax;
 		private int mCount;
 		
@@ -20,18 +20,18 @@ namespace myGame
 		public FadeScreen() {
 		}
 		public float GetAlpha() {
-			return aPow;
+			return mPow;
 		}
 		public Vector3 GetOffset() {
-			return aPos;
+			return mPos;
 		}
-		public void Setup(GameObject x) {
-			mDwOri = x;
-			mDwSub = x.transform.FindChild("fadepos/fade").gameObject;
+		public void Setup(GameObject aDwOri) {
+			mDwOri = aDwOri;
+			mDwSub = aDwOri.transform.FindChild("fadepos/fade").gameObject;
 			
-			aPos = new Vector3(0,0,0.4f);
+			mPos = new Vector3(0,0,0.4f);
 			
-			aPow = 1;
+			mPow = 1;
 		}
 		public void BeginFade(int aSt,int aCountMax) {
 			setSt(aSt);
@@ -44,22 +44,22 @@ namespace myGame
 		public void UpdateFade() {
 			switch(getSt()){
 			case StateHidden:		stepStNot();		break;
-			case StateShown:		stepStFadeIn();	break;
+			case StateShown:		stepStShown();	break;
 			case StateFadingOut:	stepStFadeOut();	break;
-			case StateFadingIn:		stepStFWait();		break;
+			case StateFadingIn:		stepStFadeIn();		break;
 			}
 		}
 		private void stepStNot() {
 			if(mStSub == 0){
-				aPow = 0;
+				mPow = 0;
 				nextStSub();
 			}
 			else if(mStSub == 1){
 			}
 		}
-		private void stepStFadeIn() {
+		private void stepStShown() {
 			if(mStSub == 0){
-				aPow = 1;
+				mPow = 1;
 				nextStSub();
 			}
 			else if(mStSub == 1){
@@ -67,13 +67,13 @@ namespace myGame
 		}
 		private void stepStFadeOut() {
 			if(mStSub == 0){
-				aPow = 1;
+				mPow = 1;
 				mCount = 0;
 				
 				nextStSub();
 			}
 			else if(mStSub == 1){
-				aPow = MyMath.MapLinear(0,mCountMax,1,0,mCount);
+				mPow = MyMath.MapLinear(0,mCountMax,1,0,mCount);
 		
 				mCount ++;
 				if(mCount > mCountMax) {
@@ -82,19 +82,19 @@ namespace myGame
 				}
 			}
 		}
-		private void stepStFWait() {
+		private void stepStFadeIn() {
 			if(mStSub == 0){
-				aPow = 0;
+				mPow = 0;
 				mCount = 0;
 				nextStSub();
 			}
 			else if(mStSub == 1){
-				aPow = MyMath.MapLinear(0,mCountMax,0,1,mCount);
+				mPow = MyMath.MapLinear(0,mCountMax,0,1,mCount);
 				
 				mCount ++;
 				if(mCount > mCountMax) {
 					setSt(StateShown);
-					stepStFadeIn();
+					stepStShown();
 				}
 			}
 		}

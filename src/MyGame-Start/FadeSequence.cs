@@ -27,9 +27,9 @@ namespace myGame
 			
 			switch(getSt()){
 			case StateIdle:		stepStNot(); break;
-			case StateFadingOut:	stepStWait(); break;
-			case StateWaitInput:	stepStFadeout(); break;
-			case StateFadingIn:	stepStFadeoutExit(); break;
+			case StateFadingOut:	stepStFadeOut(); break;
+			case StateWaitInput:	stepStWaitInput(); break;
+			case StateFadingIn:	stepStFadeIn(); break;
 			}
 		}
 		public void ApplyFade(){
@@ -43,7 +43,7 @@ namespace myGame
 			}
 		}
 		
-		private void stepStWait() {
+		private void stepStFadeOut() {
 			if(mStSub == 0){
 				mFade.BeginFade(FadeScreen.StateFadingOut, 30);
 				nextStSub();
@@ -51,23 +51,23 @@ namespace myGame
 			else if(mStSub == 1){
 				if(mFade.getSt() == FadeScreen.StateHidden){
 					setSt(StateWaitInput);
-					stepStFadeout();
+					stepStWaitInput();
 				}
 			}
 		}
 		
-		private void stepStFadeout() {
+		private void stepStWaitInput() {
 			if(mStSub == 0){
 				nextStSub();
 			}
 			else if(mStSub == 1){
 				if(Input.GetKey("c")) {
 					setSt(StateFadingIn);
-					stepStFadeoutExit();
+					stepStFadeIn();
 				}
 			}
 		}
-		private void stepStFadeoutExit() {
+		private void stepStFadeIn() {
 			if(mStSub == 0){
 				mFade.BeginFade(FadeScreen.StateFadingIn, 30);
 				nextStSub();

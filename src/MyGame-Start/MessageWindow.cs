@@ -26,10 +26,10 @@ namespace myGame
 		public MessageWindow() {
 		}
 
-		public void Initialize(GameObject x){
-			mDwOri = x;
-			mDwCur = x.transform.FindChild("MadoCrslObj").gameObject;
-			objTM = (TextMesh)x.transform.FindChild("MadoText").GetComponent("TextMesh");
+		public void Initialize(GameObject aDwOri){
+			mDwOri = aDwOri;
+			mDwCur = aDwOri.transform.FindChild("MadoCrslObj").gameObject;
+			objTM = (TextMesh)aDwOri.transform.FindChild("MadoText").GetComponent("TextMesh");
 			
 			CursorOnSound = GameObject.Find("Se_curon").GetComponent<AudioSource>();
 			CursorSelSound = GameObject.Find("Se_cursel").GetComponent<AudioSource>();
@@ -37,19 +37,19 @@ namespace myGame
 			mDwOri.SetActiveRecursively(false);
 			mDwCur.SetActiveRecursively(false);
 		}
-		public void SetState(int x){
-			setSt(x);
+		public void SetState(int aSt){
+			setSt(aSt);
 		}
-		public void SetVisible(bool x){
-			mDwOri.SetActiveRecursively(x);
-			if(!x) {
+		public void SetVisible(bool aShow){
+			mDwOri.SetActiveRecursively(aShow);
+			if(!aShow) {
 				setSt(StateClosed);
 				stepStNot();
 			}
 		}
-		public void ShowMessage(string x, string y){
-			StartMessage(y);
-			mMessageLog = x;
+		public void ShowMessage(string aName, string aMsg){
+			StartMessage(aMsg);
+			mMessageLog = aName;
 			mbLogSet = true;
 		}
 		public void StartMessage(string aMsg){
@@ -74,9 +74,9 @@ namespace myGame
 		public void UpdateMessage(KeyInput aPut) {
 			switch(getSt()){
 			case StateClosed:		stepStNot(); break;
-			case StateOpening:	stepStWindowWait(aPut); break;
-			case StateTyping:	stepStWindowMove(aPut); break;
-			case StateComplete:	stepStWindowMove_1(aPut); break;
+			case StateOpening:	stepStOpening(aPut); break;
+			case StateTyping:	stepStTyping(aPut); break;
+			case StateComplete:	stepStComplete(aPut); break;
 			}
 		}
 		private void stepStNot() {
@@ -88,18 +88,18 @@ namespace myGame
 			else if(mStSub == 1){
 			}
 		}
-		private void stepStWindowWait(KeyInput aPut) {
+		private void stepStOpening(KeyInput aPut) {
 			if(mStSub == 0){
 				mCount = 0;
 				nextStSub();
 			}
 			else if(mStSub == 1){
 				SetState(StateTyping);
-				stepStWindowMove(aPut);
+				stepStTyping(aPut);
 			}
 		}
 		
-		private void stepStWindowMove(KeyInput aPut) {
+		private void stepStTyping(KeyInput aPut) {
 			if(mStSub == 0){
 				drawMes(mMessage.Substring(0, 1));
 				
@@ -109,7 +109,7 @@ namespace myGame
 			else if(mStSub == 1){
 				if(aPut.IsPressed(aPut.KeyC)){
 					SetState(StateComplete);
-					stepStWindowMove_1(aPut);
+					stepStComplete(aPut);
 					return ;
 				}
 				mCount ++;
@@ -117,14 +117,14 @@ namespace myGame
 				
 				if(mCount > it){
 					SetState(StateComplete);
-					stepStWindowMove_1(aPut);
+					stepStComplete(aPut);
 					return ;
 				}
 				int jt = mCount / mTextSpeed;
 				drawMes(mMessage.Substring(0,jt));
 			}
 		}
-		private void stepStWindowMove_1(KeyInput aPut) {
+		private void stepStComplete(KeyInput aPut) {
 			if(mStSub == 0){
 				mDwCur.SetActiveRecursively(true);
 				

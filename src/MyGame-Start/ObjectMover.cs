@@ -21,9 +21,9 @@ namespace myGame
 		public Vector3 GetPosition(){
 			return Position;
 		}
-		public void Initialize(GameObject x){
+		public void Initialize(GameObject aDwOri){
 			
-			mDwOri = x;
+			mDwOri = aDwOri;
 			
 			setSt(StateCentered);
 		}
@@ -34,7 +34,7 @@ namespace myGame
 		public void UpdateState(){
 			switch(getSt()){
 			case StateNone:			stepStNot(); break;
-			case StateCentered:		stepStRM_title(); break;
+			case StateCentered:		stepStCentered(); break;
 			}
 		}
 
@@ -45,7 +45,7 @@ namespace myGame
 			else if(mStSub == 1){
 			}
 		}
-		private void stepStRM_title() {
+		private void stepStCentered() {
 			if(mStSub == 0){
 				Position.x = 0;
 				Position.y = 0;

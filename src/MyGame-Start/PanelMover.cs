@@ -23,8 +23,8 @@ namespace myGame
 		public Vector3 GetPosition(){
 			return mPos;
 		}
-		public void Initialize(GameObject x){
-			mDwOri = x;
+		public void Initialize(GameObject aDwOri){
+			mDwOri = aDwOri;
 			
 			setSt(StateMiddle);
 		}
@@ -35,8 +35,8 @@ namespace myGame
 		public void UpdateState(){
 			switch(getSt()){
 			case StateNone:			stepStNot(); break;
-			case StateMiddle:		stepStRM_mars(); break;
-			case StateLow:		stepStRM_mode(); break;
+			case StateMiddle:		stepStMiddle(); break;
+			case StateLow:		stepStLow(); break;
 			}
 		}
 		private void stepStNot() {
@@ -46,7 +46,7 @@ namespace myGame
 			else if(mStSub == 1){
 			}
 		}
-		private void stepStRM_mars() {
+		private void stepStMiddle() {
 			if(mStSub == 0){
 				
 				mPos.x = -11.3f;
@@ -58,7 +58,7 @@ namespace myGame
 			else if(mStSub == 1){
 			}
 		}
-		private void stepStRM_mode() {
+		private void stepStLow() {
 			if(mStSub == 0){
 
 				mPos.x = -11.3f;

@@ -14,18 +14,18 @@ namespace myGame
 			setSt(stNot);
 		}
 
-		public void SetState(int x){
-			setSt(x);
+		public void SetState(int aSt){
+			setSt(aSt);
 		}
-		public void ShowOptions(int aSelNum, string msg){
-			mMt.ShowOptions(aSelNum, msg);
+		public void ShowOptions(int aSelNum, string aMsg){
+			mMt.ShowOptions(aSelNum, aMsg);
 			setSt(stMove);
 		}
 		public void ApplyCursorPosition(){
 			mMt.ApplyCursorPosition();
 		}
-		public void UpdateWithInput(KeyInput mPts){
-			mMt.UpdateWithInput(mPts);
+		public void UpdateWithInput(KeyInput aPut){
+			mMt.UpdateWithInput(aPut);
 			
 			switch(getSt()){
 			case stNot:		stepStNot(); break;

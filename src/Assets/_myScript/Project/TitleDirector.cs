@@ -38,7 +38,7 @@ namespace myGame {
 			setSt(StateFadeIn);
 		}
 
-		public void Tick (KeyInput ms) {
+		public void Tick (KeyInput mi) {
 			title.UpdateState ();
 			axis.UpdateState ();
 			fade.UpdateFade ();
@@ -49,11 +49,11 @@ namespace myGame {
 				break;
 			
 			case StateFadeIn:
-				stFadeIn (ms);
+				stFadeIn (mi);
 				break;
 				
 			case StateMenu:
-				stMenuWait (ms);
+				stMenuWait (mi);
 				break;
 				
 			case StateConfirm:
