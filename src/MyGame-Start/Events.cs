@@ -47,13 +47,13 @@ namespace myGame
 		public int OptionCount;
 		
 		public ChoiceEvent(EventStateBase aEvent
-			,int aMode, string aMes) {
+			,int aSelNum, string aMes) {
 				
 			Owner = aEvent;
 			Category = CategoryEvent;
 			Code = CodeChoice;
 			Message = aMes;
-			OptionCount = aMode;
+			OptionCount = aSelNum;
 		}
 	}
 
@@ -61,27 +61,27 @@ namespace myGame
 		public const int JumpKindFixed = 1;
 		public const int JumpKindVariable = 2;
 
-		public int Destination;
-		public int Steps;
+		public int Character;
+		public int State;
 
-		public JumpEvent(int aRan, int aType) {
+		public JumpEvent(int aChara, int aSt) {
 				
 			Category = CategoryCommand;
 			Code = CodeJump;
-			Destination = aRan;
-			Steps = aType;
+			Character = aChara;
+			State = aSt;
 		}
 	}
 
 	class WaitEvent : EventBase{
 		public int Frames;
 		public WaitEvent(EventStateBase aEvent,
-			int aKind) {
+			int aCountMax) {
 				
 			Owner = aEvent;
 			Category = CategoryEvent;
 			Code = CodeWait;
-			Frames = aKind;
+			Frames = aCountMax;
 		}
 	}
 
@@ -89,14 +89,14 @@ namespace myGame
 		public List<EventBase> ThenCommands;
 		public List<EventBase> ElseCommands;
 		public List<EventBase> DefaultCommands;
-		public BranchEvent(List<EventBase> aLEv,
-			List<EventBase> aDEv,
-			List<EventBase> aREv) {
+		public BranchEvent(List<EventBase> aThen,
+			List<EventBase> aElse,
+			List<EventBase> aDefault) {
 			Category = CategoryCommand;
 			Code = CodeBranch;
-			ThenCommands = aLEv;
-			ElseCommands = aDEv;
-			DefaultCommands = aREv;
+			ThenCommands = aThen;
+			ElseCommands = aElse;
+			DefaultCommands = aDefault;
 		}
 	}
 	
@@ -110,31 +110,31 @@ namespace myGame
 	}
 
 	class LabelEvent : EventBase{
-		public string LabelName;
-		public LabelEvent(string aMapName) {
+		public string TargetName;
+		public LabelEvent(string aTarget) {
 			Category = CategoryCommand;
 			Code = CodeLabel;
-			LabelName = aMapName;
+			TargetName = aTarget;
 		}
 	}
 
 	class GotoEvent : EventBase{
-		public string TargetLabel;
-		public GotoEvent(string aLoggerBuf) {
+		public string PositionName;
+		public GotoEvent(string aPos) {
 			Category = CategoryCommand;
 			Code = CodeGoto;
-			TargetLabel = aLoggerBuf;
+			PositionName = aPos;
 		}
 	}
 
 	class AssignEvent : EventBase{
-		public string VariableName;
-		public string Value;
-		public AssignEvent(string aSaveEventStr, string aSaveNumStr) {
+		public string TargetName;
+		public string PositionName;
+		public AssignEvent(string aTarget, string aPos) {
 			Category = CategoryCommand;
 			Code = CodeAssign;
-			VariableName = aSaveEventStr;
-			Value = aSaveNumStr;
+			TargetName = aTarget;
+			PositionName = aPos;
 		}
 	}
 	
@@ -155,22 +155,22 @@ namespace myGame
 	}
 
 	class MoveEvent : EventBase{
-		public Vector3 FromPosition;
-		public Vector3 ToPosition;
-		public MoveEvent(Vector3 aArG, Vector3 aArP) {
+		public Vector3 Position;
+		public Vector3 Rotation;
+		public MoveEvent(Vector3 aPos, Vector3 aRot) {
 			Category = CategoryCommand;
 			Code = CodeMove;
-			FromPosition = aArG;
-			ToPosition = aArP;
+			Position = aPos;
+			Rotation = aRot;
 		}
 	}
 
 	class PlaySoundEvent : EventBase{
 		public AudioSource Sound;
-		public PlaySoundEvent(AudioSource aSeWhistle) {
+		public PlaySoundEvent(AudioSource aSe) {
 			Category = CategoryCommand;
 			Code = CodePlaySound;
-			Sound = aSeWhistle;
+			Sound = aSe;
 		}
 	}
 

@@ -321,13 +321,13 @@ namespace myGame
 					}break;
 				case EventBase.CodeJump:{
 						JumpEvent jumpEvent = (JumpEvent)current;
-						switch(jumpEvent.Destination)
+						switch(jumpEvent.Character)
 						{
 						case 1:{
-								akaActor.setSt(jumpEvent.Steps);
+								akaActor.setSt(jumpEvent.State);
 							}break;
 						case 2:{
-								aoActor.setSt(jumpEvent.Steps);
+								aoActor.setSt(jumpEvent.State);
 							}break;
 						}
 					}break;
@@ -366,24 +366,24 @@ namespace myGame
 					}break;
 				case EventBase.CodeLabel:{
 						LabelEvent labelEvent = (LabelEvent)current;
-						GameObject target = cameraTargets.transform.FindChild(labelEvent.LabelName).gameObject;
+						GameObject target = cameraTargets.transform.FindChild(labelEvent.TargetName).gameObject;
 						
 						mainCamera.transform.LookAt(target.transform.position);
 						
 					}break;
 				case EventBase.CodeGoto:{
 						GotoEvent gotoEvent = (GotoEvent)current;
-						GameObject target = cameraTargets.transform.FindChild(gotoEvent.TargetLabel).gameObject;
+						GameObject target = cameraTargets.transform.FindChild(gotoEvent.PositionName).gameObject;
 						
 						mainCamera.transform.position = target.transform.position;
 					}break;
 				case EventBase.CodeAssign:
 					{
 						AssignEvent assignEvent = (AssignEvent)current;
-						GameObject target = cameraTargets.transform.FindChild(assignEvent.Value).gameObject;
+						GameObject target = cameraTargets.transform.FindChild(assignEvent.PositionName).gameObject;
 						mainCamera.transform.position = target.transform.position;
 						
-						GameObject target2 = cameraTargets.transform.FindChild(assignEvent.VariableName).gameObject;
+						GameObject target2 = cameraTargets.transform.FindChild(assignEvent.TargetName).gameObject;
 						mainCamera.transform.LookAt(target2.transform.position);
 					}break;
 				case EventBase.CodeSwitch:

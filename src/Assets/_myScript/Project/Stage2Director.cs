@@ -184,7 +184,7 @@ namespace myGame {
 				case CODE_CAMERA_TARGET: {
 					// カメラの向きを制御
 					LabelEvent camObj = (LabelEvent)nowEve;
-					GameObject tarObj = myCamera.transform.FindChild(camObj.LabelName).gameObject;
+					GameObject tarObj = myCamera.transform.FindChild(camObj.TargetName).gameObject;
 					mainCamera.transform.LookAt(tarObj.transform.position);
 					break;
 				}
@@ -192,7 +192,7 @@ namespace myGame {
 				case CODE_CAMERA_POS: {
 					// カメラの座標を制御
 					GotoEvent camObj = (GotoEvent)nowEve;
-					GameObject posObj = myCamera.transform.FindChild(camObj.TargetLabel).gameObject;
+					GameObject posObj = myCamera.transform.FindChild(camObj.PositionName).gameObject;
 					mainCamera.transform.position = posObj.transform.position;
 					break;
 				}
@@ -200,10 +200,10 @@ namespace myGame {
 				case CODE_CAMERA_POSTARGET: {
 					// カメラの座標を制御
 					AssignEvent camObj = (AssignEvent)nowEve;
-					GameObject posObj = myCamera.transform.FindChild(camObj.Value).gameObject;
+					GameObject posObj = myCamera.transform.FindChild(camObj.PositionName).gameObject;
 					mainCamera.transform.position = posObj.transform.position;
 
-					GameObject tarObj = myCamera.transform.FindChild(camObj.VariableName).gameObject;
+					GameObject tarObj = myCamera.transform.FindChild(camObj.TargetName).gameObject;
 					mainCamera.transform.LookAt(tarObj.transform.position);
 					break;
 				}
@@ -225,8 +225,8 @@ namespace myGame {
 				case CODE_MOVE: {
 					// カメラの座標と向きを直接指定
 					MoveEvent moveObj = (MoveEvent)nowEve;
-					mainCamera.transform.rotation = Quaternion.Euler(moveObj.ToPosition);
-					mainCamera.transform.position = moveObj.FromPosition;
+					mainCamera.transform.rotation = Quaternion.Euler(moveObj.Rotation);
+					mainCamera.transform.position = moveObj.Position;
 					break;
 				}
 

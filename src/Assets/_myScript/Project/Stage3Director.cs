@@ -227,13 +227,13 @@ namespace myGame {
 				case CODE_JUMP: {
 					// キャラクターの状態を変える
 					JumpEvent jumpObj = (JumpEvent)nowEve;
-					switch(jumpObj.Destination) {
+					switch(jumpObj.Character) {
 					case 1:
-						aka.setSt(jumpObj.Steps);
+						aka.setSt(jumpObj.State);
 						break;
 
 					case 2:
-						aoo.setSt(jumpObj.Steps);
+						aoo.setSt(jumpObj.State);
 						break;
 					}
 					break;
@@ -275,7 +275,7 @@ namespace myGame {
 				case CODE_CAMERA_TARGET: {
 					// カメラの向きを制御
 					LabelEvent camObj = (LabelEvent)nowEve;
-					GameObject tarObj = myCamera.transform.FindChild(camObj.LabelName).gameObject;
+					GameObject tarObj = myCamera.transform.FindChild(camObj.TargetName).gameObject;
 					mainCamera.transform.LookAt(tarObj.transform.position);
 					break;
 				}
@@ -283,7 +283,7 @@ namespace myGame {
 				case CODE_CAMERA_POS: {
 					// カメラの座標を制御
 					GotoEvent camObj = (GotoEvent)nowEve;
-					GameObject posObj = myCamera.transform.FindChild(camObj.TargetLabel).gameObject;
+					GameObject posObj = myCamera.transform.FindChild(camObj.PositionName).gameObject;
 					mainCamera.transform.position = posObj.transform.position;
 					break;
 				}
@@ -291,10 +291,10 @@ namespace myGame {
 				case CODE_CAMERA_POSTARGET: {
 					// カメラの座標を制御
 					AssignEvent camObj = (AssignEvent)nowEve;
-					GameObject posObj = myCamera.transform.FindChild(camObj.Value).gameObject;
+					GameObject posObj = myCamera.transform.FindChild(camObj.PositionName).gameObject;
 					mainCamera.transform.position = posObj.transform.position;
 
-					GameObject tarObj = myCamera.transform.FindChild(camObj.VariableName).gameObject;
+					GameObject tarObj = myCamera.transform.FindChild(camObj.TargetName).gameObject;
 					mainCamera.transform.LookAt(tarObj.transform.position);
 					break;
 				}
