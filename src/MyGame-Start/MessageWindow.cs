@@ -113,15 +113,13 @@ namespace myGame
 					return ;
 				}
 				mCount ++;
-				int it = mMessage.Length * mTextSpeed;
 				
-				if(mCount > it){
+				if(mCount > mMessage.Length * mTextSpeed){
 					SetState(StateComplete);
 					stepStComplete(aPut);
 					return ;
 				}
-				int jt = mCount / mTextSpeed;
-				drawMes(mMessage.Substring(0,jt));
+				drawMes(mMessage.Substring(0,mCount / mTextSpeed));
 			}
 		}
 		private void stepStComplete(KeyInput aPut) {

@@ -12,7 +12,7 @@ namespace myGame
 			return (float)(aAngle / 180.0 * System.Math.PI);
 		}
 		public static double ToDegree(float aRadian) {
-			return (double)(aRadian * 180f / System.Math.PI);
+			return aRadian * 180f / System.Math.PI;
 		}
 	
 		public static float MapLinear(float aX1,float aX2,float aY1,float aY2,float aX) {
@@ -24,9 +24,7 @@ namespace myGame
 			
 			if(xw < 5e-05f)return aY1;
 			
-			float yr = ((yw / xw) * (aX - aX1) + aY1);
-			
-			return yr;
+			return (yw / xw) * (aX - aX1) + aY1;
 		}
 	}
 }
